@@ -1,0 +1,26 @@
+using System;
+
+namespace Minoza.Environment
+{
+  public class Env
+  {
+    /// <summary>
+    /// Returns nbTab tab characters, so NTab(3) is "\t\t\t"; zero or a negative count gives an
+    /// empty string.
+    /// </summary>
+    public static string NTab( int nbTab )
+    {
+      string str41Tab = string.Empty;
+
+      for (int i = 0; i < nbTab; i++)
+      {
+	str41Tab += Tab;
+      }
+
+      return str41Tab;
+    }
+
+    public const string NewLine = "\r\n";
+    public const string Tab = "\t";
+  }
+}
