@@ -61,15 +61,15 @@ namespace Minoza.Application
 
     #region Private methods
     /// <summary>
-    /// Returns everything before the first backslash after the first character. For example
+    /// Returns the root of the executable's path without its trailing separator. For example
     /// "C:\Apps\ExtensionManager.exe" gives "C:", so extensions are looked for in
-    /// "C:\User\Extension". With no such backslash, IndexOf returns -1 and Substring throws.
+    /// "C:\User\Extension"; "/opt/em/ExtensionManager.exe" gives "".
     /// </summary>
     private string GetSysRoot()
     {
       string path = Assembly.GetExecutingAssembly().Location;
 
-      path = path.Substring(0, path.IndexOf("\\", 1));
+      path = Path.GetPathRoot(path).TrimEnd(Path.DirectorySeparatorChar);
       return path;
     }
 
@@ -109,7 +109,7 @@ namespace Minoza.Application
 	foreach( string subDirectiory in strSubDirectories )
 	{
 	  // Folder "Foo" must hold the descriptor "Foo\Foo.xml" and the program "Foo\Foo.exe".
-	  strDirectoryName = subDirectiory.Substring(subDirectiory.LastIndexOf("\\") + 1);
+	  strDirectoryName = Path.GetFileName(subDirectiory);
 	  strApplicationExtension = subDirectiory + "\\" + strDirectoryName + ".xml";
 
 	  // Case-sensitive, so only a folder named exactly "ExtensionManager" is skipped.
@@ -163,14 +163,11 @@ namespace Minoza.Application
       try
       {
 	string strExtensionManagerExecutingDirectoryPath = Assembly.GetExecutingAssembly().Location;
-	// Windows paths ignore case, so upper-casing only serves the Replace below.
-	strExtensionManagerExecutingDirectoryPath = strExtensionManagerExecutingDirectoryPath.ToUpper();
 
-	// Removing the executable name leaves the folder with its trailing backslash, for example
-	// "C:\APPS\". If the executable has another name, nothing is removed and the file is not
-	// found.
-	strExtensionManagerExecutingDirectoryPath = strExtensionManagerExecutingDirectoryPath.Replace( EXE_NAME.ToUpper() + ".EXE",
-	"" );
+	// Removing the executable name leaves the folder with its trailing separator, for example
+	// "C:\Apps\".
+	strExtensionManagerExecutingDirectoryPath = Path.GetDirectoryName( strExtensionManagerExecutingDirectoryPath ) +
+	Path.DirectorySeparatorChar;
 
 	string strExtensionManagerConfigurationPath = strExtensionManagerExecutingDirectoryPath + XML_CONFIGURATION_FILE;
 
