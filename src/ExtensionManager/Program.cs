@@ -17,7 +17,9 @@ namespace ExtensionManager
 
       frmEM = new frmExtensionManager(strTestingType);
 
-      Application.Run(frmEM);
+      // The form closes itself when every extension started; only an open one is run.
+      if (!frmEM.IsDisposed)
+        Application.Run(frmEM);
     }
 
   }

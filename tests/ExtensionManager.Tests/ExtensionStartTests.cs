@@ -74,6 +74,16 @@ namespace ExtensionManager.Tests
     }
 
     [Fact]
+    public void EntryPointEndsQuietlyWhenAllStarted()
+    {
+      string strStarted = MakeExtension("Good", "Automatic", "Ultrasound", true);
+
+      typeof(frmExtensionManager).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+
+      Assert.Equal(EXTENSION_DIRECTORY + "/Good|Good.cfg", WaitForStart(strStarted));
+    }
+
+    [Fact]
     public void ReportsExtensionsThatDidNotStartAndStaysOpen()
     {
       MakeExtension("Good", "Automatic", "Ultrasound", true);
