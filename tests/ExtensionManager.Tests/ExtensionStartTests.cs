@@ -96,16 +96,16 @@ namespace ExtensionManager.Tests
         ListItemAttributes[] objItems = frmEM.Controls.OfType<List>().Single().Items.ToArray();
         Assert.Equal(3, objItems.Length);
 
-        ListItemAttributes objGood = objItems.Single(o => o.Value.Contains("Good"));
+        ListItemAttributes objGood = objItems.Single(objItem => objItem.Value.Contains("Good"));
         Assert.Equal(Color.Black, objGood.ForeColor);
         Assert.Equal(Color.White, objGood.BackColor);
         Assert.DoesNotContain("Error", objGood.Value);
 
-        ListItemAttributes objNoDescriptor = objItems.Single(o => o.Value.Contains("NoDescriptor"));
+        ListItemAttributes objNoDescriptor = objItems.Single(objItem => objItem.Value.Contains("NoDescriptor"));
         Assert.Contains("Error        :", objNoDescriptor.Value);
         Assert.Contains("NoDescriptor.xmlnot found!", objNoDescriptor.Value);
 
-        ListItemAttributes objNoProgram = objItems.Single(o => o.Value.Contains("NoProgram"));
+        ListItemAttributes objNoProgram = objItems.Single(objItem => objItem.Value.Contains("NoProgram"));
         Assert.Contains("Error        :", objNoProgram.Value);
         Assert.Contains("Config file  :NoProgram.cfg", objNoProgram.Value);
 
