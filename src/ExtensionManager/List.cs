@@ -92,6 +92,8 @@ namespace ExtensionManager
 					
 					fieldBrush = new SolidBrush(itemForeColor);
 					g.DrawString(itemValue, Font, fieldBrush, 0, itemPosition);
+					bgBrush.Dispose();
+					fieldBrush.Dispose();
 					itemPosition += lineHeight;
 				}
 
