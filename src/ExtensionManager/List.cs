@@ -76,10 +76,9 @@ namespace ExtensionManager
 					itemBackColor = lia.BackColor;
 					itemForeColor = lia.ForeColor;
 					itemValue = lia.Value;
-					// Splits on each of '\r' and '\n', so every "\r\n" counts twice. A started
-					// entry "A\r\nB\r\n" gives 5 pieces, and at 8 pt the row is 5 * 8 = 40 pixels
-					// high.
-					nbLineItem = itemValue.Split("\r\n".ToCharArray()).Length;
+					// Each "\r\n" counts as one line break. A started entry "A\r\nB\r\n" gives 3
+					// pieces, so the row is 3 lines of the font high.
+					nbLineItem = itemValue.Replace("\r\n", "\n").Split("\r\n".ToCharArray()).Length;
 					nbLineItem = nbLineItem == 0 ? 1 : nbLineItem;
 					_nbLineByItem = nbLineItem;
 					// Uses the font size in points truncated to an integer, not the font's pixel
