@@ -81,9 +81,7 @@ namespace ExtensionManager
 					nbLineItem = itemValue.Replace("\r\n", "\n").Split("\r\n".ToCharArray()).Length;
 					nbLineItem = nbLineItem == 0 ? 1 : nbLineItem;
 					_nbLineByItem = nbLineItem;
-					// Uses the font size in points truncated to an integer, not the font's pixel
-					// height.
-					lineHeight = ((int)Font.Size) * nbLineItem;
+					lineHeight = Font.Height * nbLineItem;
 					destRect = new Rectangle(0, itemPosition, Width, lineHeight);
 					
 					bgBrush = new SolidBrush(itemBackColor);
