@@ -95,6 +95,7 @@ namespace ExtensionManager
 				}
 
 				ResumeLayout();
+				base.OnPaint(e);
 			}
 			catch (Exception ex)
 			{
