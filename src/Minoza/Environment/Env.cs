@@ -10,14 +10,14 @@ namespace Minoza.Environment
     /// </summary>
     public static string NTab( int nbTab )
     {
-      string str41Tab = string.Empty;
+      string strTabs = string.Empty;
 
       for (int i = 0; i < nbTab; i++)
       {
-	str41Tab += Tab;
+	strTabs += Tab;
       }
 
-      return str41Tab;
+      return strTabs;
     }
 
     public const string NewLine = "\r\n";
