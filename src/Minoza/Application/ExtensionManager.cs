@@ -106,11 +106,11 @@ namespace Minoza.Application
       {
 	strSubDirectories = System.IO.Directory.GetDirectories( strExtensionDirectory );
 
-	foreach( string subDirectiory in strSubDirectories )
+	foreach( string subDirectory in strSubDirectories )
 	{
 	  // Folder "Foo" must hold the descriptor "Foo\Foo.xml" and the program "Foo\Foo.exe".
-	  strDirectoryName = Path.GetFileName(subDirectiory);
-	  strApplicationExtension = subDirectiory + "\\" + strDirectoryName + ".xml";
+	  strDirectoryName = Path.GetFileName(subDirectory);
+	  strApplicationExtension = subDirectory + "\\" + strDirectoryName + ".xml";
 
 	  // Case-sensitive, so only a folder named exactly "ExtensionManager" is skipped.
 	  if (EXE_NAME != strDirectoryName)
@@ -123,7 +123,7 @@ namespace Minoza.Application
 	      if ( (objGenericExtensionConfiguration.TestingType == _strTestingType) &&
 		  (objGenericExtensionConfiguration.StartupMode == "Automatic") )
 	      {
-		strApplicationExtensionPath = subDirectiory + "\\" + strDirectoryName + ".exe";
+		strApplicationExtensionPath = subDirectory + "\\" + strDirectoryName + ".exe";
 		ExecuteExtension(strApplicationExtensionPath, objGenericExtensionConfiguration.ExtensionConfigurationFileName);
 	      }
 	    }
